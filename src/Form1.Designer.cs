@@ -43,7 +43,7 @@ namespace OnlineTV2
 
   public void BuildTreview(string MenuName, string strSql)
   {
-      string ConnectionString = "server=tvdb.example;database=solrorel;user id=dbuser;password=YOUR_PASSWORD;Trusted_Connection=no;connection timeout=30";
+      string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["solrorel"].ConnectionString;
       SqlConnection conn = new SqlConnection(ConnectionString);
       DataSet ds = new DataSet();
       conn.Open();
@@ -117,7 +117,7 @@ namespace OnlineTV2
                 }
           );
       }
-      string ConnectionString = "server=tvdb.example;database=solrorel;user id=dbuser;password=YOUR_PASSWORD;Trusted_Connection=no;connection timeout=30";
+      string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["solrorel"].ConnectionString;
 
       SqlConnection conn = new SqlConnection(ConnectionString);
       DataSet ds = new DataSet();
@@ -375,7 +375,7 @@ namespace OnlineTV2
       ListBox1.Hide();
       treeView1.Show();
 
-      string ConnectionString = "server=tvdb.example;database=solrorel;user id=dbuser;password=YOUR_PASSWORD;Trusted_Connection=no;connection timeout=30";
+      string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["solrorel"].ConnectionString;
       SqlConnection conn = new SqlConnection(ConnectionString);
       DataSet ds = new DataSet();
       conn.Open();
@@ -442,7 +442,7 @@ namespace OnlineTV2
   private void button3_Click(object sender, EventArgs e)
   {
       //sports button3
-      string ConnectionString = "server=tvdb.example;database=solrorel;user id=dbuser;password=YOUR_PASSWORD;Trusted_Connection=no;connection timeout=30";
+      string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["solrorel"].ConnectionString;
       string select = "SELECT DISTINCT NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'SPORTS' and status = 'on' and tvtype = 'Media Player' Order by Name";
       SqlDataAdapter dataadapter = new SqlDataAdapter(select, ConnectionString);
       DataSet ds = new DataSet();
@@ -550,7 +550,7 @@ namespace OnlineTV2
   private void button5_Click(object sender, EventArgs e)
   {
       //movies button5
-      string ConnectionString = "server=tvdb.example;database=solrorel;user id=dbuser;password=YOUR_PASSWORD;Trusted_Connection=no;connection timeout=30";
+      string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["solrorel"].ConnectionString;
       string select = "SELECT DISTINCT NAME, STREAMFILE FROM SOLROREL.TVS WHERE DESCRIPTION = 'Movies' OR DESCRIPTION = 'MOVIESJUSTIN' and status = 'on' Order by Name";
       SqlDataAdapter dataadapter = new SqlDataAdapter(select, ConnectionString);
       DataSet ds = new DataSet();
@@ -592,7 +592,7 @@ namespace OnlineTV2
       }
 
 
-      string ConnectionString = "server=tvdb.example;database=solrorel;user id=dbuser;password=YOUR_PASSWORD;Trusted_Connection=no;connection timeout=30";
+      string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["solrorel"].ConnectionString;
 
       SqlConnection Con = new SqlConnection(ConnectionString);
 
@@ -669,7 +669,7 @@ namespace OnlineTV2
                 }
           );
       }
-      string ConnectionString = "server=tvdb.example;database=solrorel;user id=dbuser;password=YOUR_PASSWORD;Trusted_Connection=no;connection timeout=30";
+      string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["solrorel"].ConnectionString;
 
       SqlConnection conn = new SqlConnection(ConnectionString);
       DataSet ds = new DataSet();

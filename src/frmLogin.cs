@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace OnlineTV2
+{
+    public class frmLogin : Form
+    {
+    }
+}
