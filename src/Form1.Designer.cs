@@ -397,6 +397,7 @@ namespace OnlineTV2
 
       treeView1.NodeMouseClick += new TreeNodeMouseClickEventHandler(treeView1_NodeMouseClick);
       treeView1.AfterCheck += new TreeViewEventHandler(treeView1_AfterCheck);
+      treeView1.AfterSelect -= new TreeViewEventHandler(treeView1_AfterSelect);
       treeView1.AfterSelect += new TreeViewEventHandler(treeView1_AfterSelect);
       conn = new SqlConnection(ConnectionString);
       ds = new DataSet();
@@ -700,6 +701,7 @@ namespace OnlineTV2
 
       treeView1.NodeMouseClick += new TreeNodeMouseClickEventHandler(treeView1_NodeMouseClick);
       treeView1.AfterCheck += new TreeViewEventHandler(treeView1_AfterCheck);
+      treeView1.AfterSelect -= new TreeViewEventHandler(treeView1_AfterSelect);
       treeView1.AfterSelect += new TreeViewEventHandler(treeView1_AfterSelect);
       this.ListBox1.SelectedValueChanged += new System.EventHandler(this.ListBox1_SelectedValueChanged);
 
