@@ -41,7 +41,7 @@ void Serve(TcpClient client)
                 {
                     0x12 => [0, 0, 11, 0, 6, 1, 0, 17, 0, 1, 0xFF, 15, 0, 7, 0xD0, 0, 0, 2],
                     0x10 => LoginAnswer(),
-                    0x01 => Run(Encoding.Unicode.GetString(message, BitConverter.ToInt32(message), message.Length - BitConverter.ToInt32(message)), []),
+                    0x01 => Run(Encoding.Unicode.GetString(message[BitConverter.ToInt32(message)..]), []),
                     0x03 => Rpc(message),
                     _ => throw new NotSupportedException("Unsupported TDS message " + type),
                 };

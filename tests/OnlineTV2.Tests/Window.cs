@@ -81,8 +81,9 @@ namespace OnlineTV2.Tests
             string root = output.Parent.Parent.Parent.Parent.Parent.FullName;
             string dll = Path.Combine(root, "stubs", "SqlServer", "bin", output.Parent.Name, "net10.0", "SqlServer.dll");
             server = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" \"{root}/src/schema.sql\" \"{root}/stubs/SqlServer/sample-data.sql\"") { UseShellExecute = false });
-            AppDomain.CurrentDomain.DomainUnload += (s, e) => server.Kill();
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => server.Kill();
+            EventHandler stop = (s, e) => { if (!server.HasExited) server.Kill(); };
+            AppDomain.CurrentDomain.DomainUnload += stop;
+            AppDomain.CurrentDomain.ProcessExit += stop;
             Pump(() =>
             {
                 try { using (new TcpClient("127.0.0.1", 1433)) return true; }
