@@ -70,6 +70,10 @@ namespace OnlineTV2
       {
           this.Invoke(BuildMenu);
       }
+      else
+      {
+          BuildMenu();
+      }
       dtbParent.Dispose();
       ds.Dispose();
       adapterParent.Dispose();
@@ -145,9 +149,13 @@ namespace OnlineTV2
 
       axWindowsMediaPlayer1.enableContextMenu = false;
 
+      treeView1.NodeMouseClick -= new TreeNodeMouseClickEventHandler(treeView1_NodeMouseClick);
       treeView1.NodeMouseClick += new TreeNodeMouseClickEventHandler(treeView1_NodeMouseClick);
+      treeView1.AfterCheck -= new TreeViewEventHandler(treeView1_AfterCheck);
       treeView1.AfterCheck += new TreeViewEventHandler(treeView1_AfterCheck);
+      treeView1.AfterSelect -= new TreeViewEventHandler(treeView1_AfterSelect);
       treeView1.AfterSelect += new TreeViewEventHandler(treeView1_AfterSelect);
+      this.ListBox1.SelectedValueChanged -= new System.EventHandler(this.ListBox1_SelectedValueChanged);
       this.ListBox1.SelectedValueChanged += new System.EventHandler(this.ListBox1_SelectedValueChanged);
 
       conn = new SqlConnection(ConnectionString);
@@ -305,7 +313,7 @@ namespace OnlineTV2
                       webBrowser1.ScriptErrorsSuppressed = true;
                       webBrowser1.Navigate("about:blank");
                       HtmlDocument doc = webBrowser1.Document;
-                      doc.Write(String.Empty);
+                      doc?.Write(String.Empty);
                       webBrowser1.AllowNavigation = true;
                       webBrowser1.DocumentText = Tag.ToString();
                   }
@@ -395,7 +403,9 @@ namespace OnlineTV2
 
       treeView1.Nodes.Clear();
 
+      treeView1.NodeMouseClick -= new TreeNodeMouseClickEventHandler(treeView1_NodeMouseClick);
       treeView1.NodeMouseClick += new TreeNodeMouseClickEventHandler(treeView1_NodeMouseClick);
+      treeView1.AfterCheck -= new TreeViewEventHandler(treeView1_AfterCheck);
       treeView1.AfterCheck += new TreeViewEventHandler(treeView1_AfterCheck);
       treeView1.AfterSelect -= new TreeViewEventHandler(treeView1_AfterSelect);
       treeView1.AfterSelect += new TreeViewEventHandler(treeView1_AfterSelect);
@@ -499,7 +509,7 @@ namespace OnlineTV2
                   webBrowser1.ScriptErrorsSuppressed = true;
                   webBrowser1.Navigate("about:blank");
                   HtmlDocument doc = webBrowser1.Document;
-                  doc.Write(String.Empty);
+                  doc?.Write(String.Empty);
                   webBrowser1.AllowNavigation = true;
                   webBrowser1.DocumentText = Tag.ToString();
               }
@@ -552,7 +562,7 @@ namespace OnlineTV2
   {
       //movies button5
       string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["solrorel"].ConnectionString;
-      string select = "SELECT DISTINCT NAME, STREAMFILE FROM SOLROREL.TVS WHERE DESCRIPTION = 'Movies' OR DESCRIPTION = 'MOVIESJUSTIN' and status = 'on' Order by Name";
+      string select = "SELECT DISTINCT NAME, STREAMFILE FROM SOLROREL.TVS WHERE (DESCRIPTION = 'Movies' OR DESCRIPTION = 'MOVIESJUSTIN') and status = 'on' Order by Name";
       SqlDataAdapter dataadapter = new SqlDataAdapter(select, ConnectionString);
       DataSet ds = new DataSet();
       treeView1.Nodes.Clear();
@@ -584,12 +594,15 @@ namespace OnlineTV2
            station = treeView1.SelectedNode.ToString();
       }
       else { 
-           station = Convert.ToString(ListBox1.SelectedValue);
+           station = ListBox1.Text;
       }
       station = station.Replace("TreeNode: ", "");
       string streamid = "";
       if(treeView1.SelectedNode != null){
       streamid = Convert.ToString(treeView1.SelectedNode.Tag);
+      }
+      else {
+      streamid = Convert.ToString(ListBox1.SelectedValue);
       }
 
 
@@ -699,10 +712,13 @@ namespace OnlineTV2
 
       axWindowsMediaPlayer1.enableContextMenu = false;
 
+      treeView1.NodeMouseClick -= new TreeNodeMouseClickEventHandler(treeView1_NodeMouseClick);
       treeView1.NodeMouseClick += new TreeNodeMouseClickEventHandler(treeView1_NodeMouseClick);
+      treeView1.AfterCheck -= new TreeViewEventHandler(treeView1_AfterCheck);
       treeView1.AfterCheck += new TreeViewEventHandler(treeView1_AfterCheck);
       treeView1.AfterSelect -= new TreeViewEventHandler(treeView1_AfterSelect);
       treeView1.AfterSelect += new TreeViewEventHandler(treeView1_AfterSelect);
+      this.ListBox1.SelectedValueChanged -= new System.EventHandler(this.ListBox1_SelectedValueChanged);
       this.ListBox1.SelectedValueChanged += new System.EventHandler(this.ListBox1_SelectedValueChanged);
 
       conn = new SqlConnection(ConnectionString);
@@ -797,6 +813,10 @@ namespace OnlineTV2
 
   private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
   {
+      if (e.Error != null)
+      {
+          MessageBox.Show(e.Error.Message);
+      }
       progressBar1.Value = 0;
       progressBar1.Hide();
   }

@@ -20,6 +20,7 @@ INSERT INTO solrorel.TVS VALUES
   ('Sports Two', 'mms://sports.example/two', 'SPORTS', '', 'on', 'Media Player'),
   ('Sports One', 'mms://sports.example/one', 'SPORTS', '', 'on', 'Media Player'),
   ('Movie Classics', 'http://movies.example/classics.asx', 'Movies', 'Movies', 'on', 'Media Player'),
+  ('Movie Gone', 'mms://movies.example/gone', '', 'Movies', 'off', 'Media Player'),
   ('Movie Night', 'mms://movies.example/night', '', 'MOVIESJUSTIN', 'on', 'Media Player');
 INSERT INTO solrorel.STATIONS VALUES
   ('Radio Beta', 'http://radio.example/beta.mp3', 'Betania', 'on', 'Media Player'),

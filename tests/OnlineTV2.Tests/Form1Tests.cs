@@ -82,6 +82,12 @@ namespace OnlineTV2.Tests
                 Window.AwaitWorker(form, Window.Find<Button>(form, "tv").PerformClick);
                 Assert.Equal("World Channels", tree.Nodes[0].Text);
                 Assert.Equal("About", tree.Nodes[tree.Nodes.Count - 1].Text);
+
+                // the older load, run off the window's thread, fills the category menus too
+                var engine = new System.Threading.Thread(form.StartEngine);
+                engine.Start();
+                Window.Pump(() => !engine.IsAlive);
+                Assert.Equal(new[] { "Daily News", "News 24" }, Texts(Node(tree, "News").Nodes));
                 // a node answers once, however often the tree was loaded
                 Assert.Equal(new[] { Version + " - contact @ admin@tvportal.example" }, Window.MessagesShownBy(() => tree.SelectedNode = tree.Nodes[tree.Nodes.Count - 1]));
             }
@@ -114,6 +120,7 @@ namespace OnlineTV2.Tests
                 Assert.Equal("mms://sports.example/two", player.URL);
 
                 Window.Find<Button>(form, "movies").PerformClick();
+                // a movie row that is off stays out of the list
                 Assert.Equal(new[] { "Movie Classics", "Movie Night" }, list.Items.Cast<object>().Select(list.GetItemText).ToArray());
                 list.SelectedIndex = 1;
                 Assert.Equal("mms://movies.example/night", player.URL);

@@ -61,7 +61,7 @@ namespace OnlineTV2.Tests
             return texts.ToArray();
         }
 
-        static void Pump(Func<bool> done)
+        public static void Pump(Func<bool> done)
         {
             var until = DateTime.Now.AddSeconds(60);
             while (!done())
