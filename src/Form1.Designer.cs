@@ -365,7 +365,7 @@ namespace OnlineTV2
 
   }
 
-  private void button1_Click(object sender, EventArgs e)
+  private void tv_Click(object sender, EventArgs e)
   {
       ListBox1.Hide();
       treeView1.Show();
@@ -373,13 +373,11 @@ namespace OnlineTV2
       {
           backgroundWorker1.RunWorkerAsync(10);
       }
-      //button1
   }
 
-  private void button2_Click(object sender, EventArgs e)
+  private void television_Click(object sender, EventArgs e)
   {
 
-      //button2
       ListBox1.Hide();
       treeView1.Show();
 
@@ -450,9 +448,8 @@ namespace OnlineTV2
 
   }
 
-  private void button3_Click(object sender, EventArgs e)
+  private void sports_Click(object sender, EventArgs e)
   {
-      //sports button3
       string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["solrorel"].ConnectionString;
       string select = "SELECT DISTINCT NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'SPORTS' and status = 'on' and tvtype = 'Media Player' Order by Name";
       SqlDataAdapter dataadapter = new SqlDataAdapter(select, ConnectionString);
@@ -543,10 +540,9 @@ namespace OnlineTV2
    
   }
 
-  private void button4_Click(object sender, EventArgs e)
+  private void help_Click(object sender, EventArgs e)
   {
       
-      //help button4
       MessageBox.Show("For Help Please contact us @ support@tvportal.example");
   }
 
@@ -558,9 +554,8 @@ namespace OnlineTV2
       MessageBox.Show("KitePlayer Version 1.1.4 - All rights reserved. Updates updates and new channels available at http://www.tvportal.example- contact @ admin@tvportal.example");
   }
 
-  private void button5_Click(object sender, EventArgs e)
+  private void movies_Click(object sender, EventArgs e)
   {
-      //movies button5
       string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["solrorel"].ConnectionString;
       string select = "SELECT DISTINCT NAME, STREAMFILE FROM SOLROREL.TVS WHERE (DESCRIPTION = 'Movies' OR DESCRIPTION = 'MOVIESJUSTIN') and status = 'on' Order by Name";
       SqlDataAdapter dataadapter = new SqlDataAdapter(select, ConnectionString);
@@ -877,7 +872,7 @@ namespace OnlineTV2
       this.tv.Size = new System.Drawing.Size(103, 43);
       this.tv.TabIndex = 5;
       this.tv.UseVisualStyleBackColor = true;
-      this.tv.Click += new System.EventHandler(this.button1_Click);
+      this.tv.Click += new System.EventHandler(this.tv_Click);
       // 
       // television
       // 
@@ -887,7 +882,7 @@ namespace OnlineTV2
       this.television.Size = new System.Drawing.Size(108, 42);
       this.television.TabIndex = 6;
       this.television.UseVisualStyleBackColor = true;
-      this.television.Click += new System.EventHandler(this.button2_Click);
+      this.television.Click += new System.EventHandler(this.television_Click);
       // 
       // sports
       // 
@@ -898,7 +893,7 @@ namespace OnlineTV2
       this.sports.Size = new System.Drawing.Size(108, 42);
       this.sports.TabIndex = 7;
       this.sports.UseVisualStyleBackColor = true;
-      this.sports.Click += new System.EventHandler(this.button3_Click);
+      this.sports.Click += new System.EventHandler(this.sports_Click);
       // 
       // help
       // 
@@ -908,7 +903,7 @@ namespace OnlineTV2
       this.help.Size = new System.Drawing.Size(108, 42);
       this.help.TabIndex = 8;
       this.help.UseVisualStyleBackColor = true;
-      this.help.Click += new System.EventHandler(this.button4_Click);
+      this.help.Click += new System.EventHandler(this.help_Click);
       // 
       // movies
       // 
@@ -918,7 +913,7 @@ namespace OnlineTV2
       this.movies.Size = new System.Drawing.Size(108, 42);
       this.movies.TabIndex = 9;
       this.movies.UseVisualStyleBackColor = true;
-      this.movies.Click += new System.EventHandler(this.button5_Click);
+      this.movies.Click += new System.EventHandler(this.movies_Click);
       // 
       // button7
       // 
