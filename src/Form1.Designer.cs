@@ -41,7 +41,7 @@ namespace OnlineTV2
       this.backgroundWorker1.RunWorkerAsync(10);
   }
 
-  public void BuildTreview(string MenuName, string strSql)
+  public void BuildTreeView(string MenuName, string strSql)
   {
       string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["solrorel"].ConnectionString;
       SqlConnection conn = new SqlConnection(ConnectionString);
@@ -197,20 +197,20 @@ namespace OnlineTV2
                         adapterC.Dispose();
                        }
 
-          BuildTreview("New TV Channels", "SELECT TOP 10 NAME , STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'NewTVChannel' and status = 'on' and tvtype = 'Media Player' Order by Name");
-          BuildTreview("Movie Channels", "SELECT TOP 10 NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Movies' and status = 'on' and tvtype = 'Media Player' Order by Name");
-          BuildTreview("Live Social", "SELECT  DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE DESCRIPTION = 'justinsocial' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-          BuildTreview("TV Shows", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE DESCRIPTION = 'TVSHOWS' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-          BuildTreview("Featured Films", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'MOVIESHULU' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-          BuildTreview("News", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'NEWSCHANNEL' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-          BuildTreview("Entertainment", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Entertainment' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-          BuildTreview("Kids TV", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'kids' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-          BuildTreview("Music", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'music' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-          BuildTreview("Documentaries", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Documentaries' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-          BuildTreview("Educational", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Educational' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-          BuildTreview("Shopping", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Shopping' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-          BuildTreview("Lifestyle Channels", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Lifestyle' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-          BuildTreview("Others/Cams", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'OTHERS' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+          BuildTreeView("New TV Channels", "SELECT TOP 10 NAME , STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'NewTVChannel' and status = 'on' and tvtype = 'Media Player' Order by Name");
+          BuildTreeView("Movie Channels", "SELECT TOP 10 NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Movies' and status = 'on' and tvtype = 'Media Player' Order by Name");
+          BuildTreeView("Live Social", "SELECT  DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE DESCRIPTION = 'justinsocial' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+          BuildTreeView("TV Shows", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE DESCRIPTION = 'TVSHOWS' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+          BuildTreeView("Featured Films", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'MOVIESHULU' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+          BuildTreeView("News", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'NEWSCHANNEL' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+          BuildTreeView("Entertainment", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Entertainment' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+          BuildTreeView("Kids TV", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'kids' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+          BuildTreeView("Music", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'music' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+          BuildTreeView("Documentaries", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Documentaries' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+          BuildTreeView("Educational", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Educational' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+          BuildTreeView("Shopping", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Shopping' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+          BuildTreeView("Lifestyle Channels", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Lifestyle' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+          BuildTreeView("Others/Cams", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'OTHERS' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
 
               TreeNode parentNodes = this.treeView1.Nodes.Add("About");
           }
@@ -268,7 +268,7 @@ namespace OnlineTV2
   {
       try
       {
-          int iswmv = 0;
+          int isswf = 0;
           int iscode = 0;
           if (treeView1.SelectedNode.ToString() == "TreeNode: About")
           {
@@ -278,17 +278,17 @@ namespace OnlineTV2
           {
               if (e.Node.Tag.ToString() != null)
               {
-                  string Tag = e.Node.Tag.ToString();
+                  string streamFile = e.Node.Tag.ToString();
                   //TREEVIEW1
-                  int index = Tag.IndexOf(".swf", 0);
-                  iscode = Tag.IndexOf("<object", 0);
+                  int index = streamFile.IndexOf(".swf", 0);
+                  iscode = streamFile.IndexOf("<object", 0);
 
-                  iswmv = Tag.IndexOf(".swf", 0);
+                  isswf = streamFile.IndexOf(".swf", 0);
 
-                  iscode = Tag.IndexOf("</object>", 0);
+                  iscode = streamFile.IndexOf("</object>", 0);
                   if (iscode == -1)
                   {
-                      iscode = Tag.IndexOf("</iframe>", 0);
+                      iscode = streamFile.IndexOf("</iframe>", 0);
                   }
 
                   if (iscode > 0)
@@ -315,9 +315,9 @@ namespace OnlineTV2
                       HtmlDocument doc = webBrowser1.Document;
                       doc?.Write(String.Empty);
                       webBrowser1.AllowNavigation = true;
-                      webBrowser1.DocumentText = Tag.ToString();
+                      webBrowser1.DocumentText = streamFile.ToString();
                   }
-                  else if (iswmv == -1)
+                  else if (isswf == -1)
                   {
                       //hide webbrowserif code is wmv
                       if (!webBrowser1.IsDisposed)
@@ -468,21 +468,21 @@ namespace OnlineTV2
   {
       try
       {
-          int iswmv = 0;
+          int isswf = 0;
           int iscode = 0;
           if (ListBox1.SelectedValue.ToString() != null)
           {
-              string Tag = ListBox1.SelectedValue.ToString();
+              string streamFile = ListBox1.SelectedValue.ToString();
               //LISTBOX
-              int index = Tag.IndexOf(".swf", 0);
-              iscode = Tag.IndexOf("<object", 0);
+              int index = streamFile.IndexOf(".swf", 0);
+              iscode = streamFile.IndexOf("<object", 0);
 
-              iswmv = Tag.IndexOf(".swf", 0);
+              isswf = streamFile.IndexOf(".swf", 0);
 
-              iscode = Tag.IndexOf("</object>", 0);
+              iscode = streamFile.IndexOf("</object>", 0);
               if (iscode == -1)
               {
-                  iscode = Tag.IndexOf("</iframe>", 0);
+                  iscode = streamFile.IndexOf("</iframe>", 0);
               }
 
               if (iscode > 0)
@@ -508,9 +508,9 @@ namespace OnlineTV2
                   HtmlDocument doc = webBrowser1.Document;
                   doc?.Write(String.Empty);
                   webBrowser1.AllowNavigation = true;
-                  webBrowser1.DocumentText = Tag.ToString();
+                  webBrowser1.DocumentText = streamFile.ToString();
               }
-              else if (iswmv == -1)
+              else if (isswf == -1)
               {
                   //hide webbrowserif code is wmv
                   if (!webBrowser1.IsDisposed)
@@ -761,20 +761,20 @@ namespace OnlineTV2
           this.Invoke(BuildMenu);
       }
       backgroundWorker1.ReportProgress(75);
-      BuildTreview("New TV Channels", "SELECT TOP 10 NAME , STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'NewTVChannel' and status = 'on' and tvtype = 'Media Player' Order by Name");
-      BuildTreview("Movie Channels", "SELECT TOP 10 NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Movies' and status = 'on' and tvtype = 'Media Player' Order by Name");
-      BuildTreview("Live Social", "SELECT  DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE DESCRIPTION = 'justinsocial' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-      BuildTreview("TV Shows", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE DESCRIPTION = 'TVSHOWS' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-      BuildTreview("Featured Films", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'MOVIESHULU' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-      BuildTreview("News", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'NEWSCHANNEL' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-      BuildTreview("Entertainment", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Entertainment' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-      BuildTreview("Kids TV", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'kids' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-      BuildTreview("Music", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'music' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-      BuildTreview("Documentaries", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Documentaries' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-      BuildTreview("Educational", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Educational' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-      BuildTreview("Shopping", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Shopping' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-      BuildTreview("Lifestyle Channels", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Lifestyle' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
-      BuildTreview("Others/Cams", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'OTHERS' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+      BuildTreeView("New TV Channels", "SELECT TOP 10 NAME , STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'NewTVChannel' and status = 'on' and tvtype = 'Media Player' Order by Name");
+      BuildTreeView("Movie Channels", "SELECT TOP 10 NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Movies' and status = 'on' and tvtype = 'Media Player' Order by Name");
+      BuildTreeView("Live Social", "SELECT  DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE DESCRIPTION = 'justinsocial' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+      BuildTreeView("TV Shows", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE DESCRIPTION = 'TVSHOWS' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+      BuildTreeView("Featured Films", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'MOVIESHULU' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+      BuildTreeView("News", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'NEWSCHANNEL' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+      BuildTreeView("Entertainment", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Entertainment' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+      BuildTreeView("Kids TV", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'kids' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+      BuildTreeView("Music", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'music' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+      BuildTreeView("Documentaries", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Documentaries' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+      BuildTreeView("Educational", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Educational' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+      BuildTreeView("Shopping", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Shopping' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+      BuildTreeView("Lifestyle Channels", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Lifestyle' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
+      BuildTreeView("Others/Cams", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'OTHERS' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
 
           if (treeView1.InvokeRequired)
           {
