@@ -51,8 +51,7 @@ namespace OnlineTV2
       SqlDataAdapter adapterParent = new SqlDataAdapter(strSql, conn);
       adapterParent.Fill(ds);
       conn.Close();
-      DataTable dtbParent = new DataTable();
-      dtbParent = ds.Tables[0];
+      DataTable dtbParent = ds.Tables[0];
       MethodInvoker BuildMenu=new MethodInvoker(
           delegate()
           {
@@ -124,7 +123,6 @@ namespace OnlineTV2
       string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["solrorel"].ConnectionString;
 
       SqlConnection conn = new SqlConnection(ConnectionString);
-      DataSet ds = new DataSet();
       conn.Open();
       SqlCommand myCommand = new SqlCommand("SELECT TOP 1 * FROM solrorel.ScreenMessage", conn);
       SqlDataReader myDataReader;
@@ -159,13 +157,12 @@ namespace OnlineTV2
       this.ListBox1.SelectedValueChanged += new System.EventHandler(this.ListBox1_SelectedValueChanged);
 
       conn = new SqlConnection(ConnectionString);
-      ds = new DataSet();
+      DataSet ds = new DataSet();
       conn.Open();
       SqlDataAdapter adapterC = new SqlDataAdapter("select distinct country from solrorel.tvcountries order by country", conn);
       adapterC.Fill(ds);
       conn.Close();
-      DataTable dtbParentC = new DataTable();
-      dtbParentC = ds.Tables[0];
+      DataTable dtbParentC = ds.Tables[0];
 
       MethodInvoker BuildMenu = new MethodInvoker(
           delegate()
@@ -181,8 +178,7 @@ namespace OnlineTV2
                                adapter2.SelectCommand.Parameters.AddWithValue("@country", o["country"].ToString());
                                adapter2.Fill(ds2);
                                conn.Close();
-                               DataTable dtbParent2 = new DataTable();
-                               dtbParent2 = ds2.Tables[0];
+                               DataTable dtbParent2 = ds2.Tables[0];
                         foreach (DataRow r in dtbParent2.Rows)
                         {
                             TreeNode node2 = node.Nodes.Add(r["NAME"].ToString());
@@ -212,7 +208,7 @@ namespace OnlineTV2
           BuildTreeView("Lifestyle Channels", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'Lifestyle' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
           BuildTreeView("Others/Cams", "SELECT DISTINCT TOP 10  NAME, STREAMFILE FROM SOLROREL.TVS WHERE NETONLY = 'OTHERS' AND STATUS = 'ON' and tvtype = 'Media Player' Order by Name");
 
-              TreeNode parentNodes = this.treeView1.Nodes.Add("About");
+              this.treeView1.Nodes.Add("About");
           }
       );
       if (this.treeView1.InvokeRequired)
@@ -280,7 +276,6 @@ namespace OnlineTV2
               {
                   string streamFile = e.Node.Tag.ToString();
                   //TREEVIEW1
-                  int index = streamFile.IndexOf(".swf", 0);
                   iscode = streamFile.IndexOf("<object", 0);
 
                   isswf = streamFile.IndexOf(".swf", 0);
@@ -299,7 +294,7 @@ namespace OnlineTV2
                       {
                           this.webBrowser1 = new WebBrowser();
 
-                          this.webBrowser1.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left)));
+                          this.webBrowser1.Anchor = AnchorStyles.Top | AnchorStyles.Left;
                           this.webBrowser1.Location = new System.Drawing.Point(182, 12);
                           this.webBrowser1.MinimumSize = new System.Drawing.Size(20, 20);
                           this.webBrowser1.Name = "webBrowser1";
@@ -315,7 +310,7 @@ namespace OnlineTV2
                       HtmlDocument doc = webBrowser1.Document;
                       doc?.Write(String.Empty);
                       webBrowser1.AllowNavigation = true;
-                      webBrowser1.DocumentText = streamFile.ToString();
+                      webBrowser1.DocumentText = streamFile;
                   }
                   else if (isswf == -1)
                   {
@@ -383,7 +378,6 @@ namespace OnlineTV2
 
       string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["solrorel"].ConnectionString;
       SqlConnection conn = new SqlConnection(ConnectionString);
-      DataSet ds = new DataSet();
       conn.Open();
       SqlCommand myCommand = new SqlCommand("SELECT TOP 1 * FROM solrorel.ScreenMessage", conn);
       SqlDataReader myDataReader;
@@ -408,13 +402,12 @@ namespace OnlineTV2
       treeView1.AfterSelect -= new TreeViewEventHandler(treeView1_AfterSelect);
       treeView1.AfterSelect += new TreeViewEventHandler(treeView1_AfterSelect);
       conn = new SqlConnection(ConnectionString);
-      ds = new DataSet();
+      DataSet ds = new DataSet();
       conn.Open();
       SqlDataAdapter adapterC = new SqlDataAdapter("select distinct country from solrorel.tvcountries order by country", conn);
       adapterC.Fill(ds);
       conn.Close();
-      DataTable dtbParentC = new DataTable();
-      dtbParentC = ds.Tables[0];
+      DataTable dtbParentC = ds.Tables[0];
 
       TreeNode parentNodeC = this.treeView1.Nodes.Add("Radios WorldWide");
       foreach (DataRow oC in dtbParentC.Rows)
@@ -427,8 +420,7 @@ namespace OnlineTV2
           adapter2.Fill(ds2);
           conn.Close();
 
-          DataTable dtbParent2 = new DataTable();
-          dtbParent2 = ds2.Tables[0];
+          DataTable dtbParent2 = ds2.Tables[0];
           foreach (DataRow o2 in dtbParent2.Rows)
           {
               TreeNode node2 = nodeC.Nodes.Add(o2["NAME"].ToString());
@@ -474,7 +466,6 @@ namespace OnlineTV2
           {
               string streamFile = ListBox1.SelectedValue.ToString();
               //LISTBOX
-              int index = streamFile.IndexOf(".swf", 0);
               iscode = streamFile.IndexOf("<object", 0);
 
               isswf = streamFile.IndexOf(".swf", 0);
@@ -492,7 +483,7 @@ namespace OnlineTV2
                   if (webBrowser1.IsDisposed)
                   {
                       this.webBrowser1 = new WebBrowser();
-                      this.webBrowser1.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Left)));
+                      this.webBrowser1.Anchor = AnchorStyles.Top | AnchorStyles.Left;
                       this.webBrowser1.Location = new System.Drawing.Point(182, 22);
                       this.webBrowser1.MinimumSize = new System.Drawing.Size(20, 20);
                       this.webBrowser1.Name = "webBrowser1";
@@ -508,7 +499,7 @@ namespace OnlineTV2
                   HtmlDocument doc = webBrowser1.Document;
                   doc?.Write(String.Empty);
                   webBrowser1.AllowNavigation = true;
-                  webBrowser1.DocumentText = streamFile.ToString();
+                  webBrowser1.DocumentText = streamFile;
               }
               else if (isswf == -1)
               {
@@ -610,10 +601,10 @@ namespace OnlineTV2
 
       //new version with IP
       SqlComm.CommandText = "INSERT INTO SOLROREL.REPORTSTATION2 VALUES( @NAME, @STATIONID, @DATETIME, @IPAddress )";
-      SqlComm.Parameters.AddWithValue("@NAME", station.ToString());
-      SqlComm.Parameters.AddWithValue("@STATIONID", streamid.ToString());
-      SqlComm.Parameters.AddWithValue("@DATETIME", datetime.ToString());
-      SqlComm.Parameters.AddWithValue("@IPAddress", PublicIP.ToString());
+      SqlComm.Parameters.AddWithValue("@NAME", station);
+      SqlComm.Parameters.AddWithValue("@STATIONID", streamid);
+      SqlComm.Parameters.AddWithValue("@DATETIME", datetime);
+      SqlComm.Parameters.AddWithValue("@IPAddress", PublicIP);
       try
       {
           SqlComm.ExecuteNonQuery();
@@ -624,17 +615,13 @@ namespace OnlineTV2
           Con.Close();
       }
 
-      MessageBox.Show("Station " + station.ToString() + " has beed reported. Thank you.");
+      MessageBox.Show("Station " + station + " has beed reported. Thank you.");
   }
 
         // ************ BACKGROUND WORKER *******************
 
   private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
   {
-      int myCounter = 0;
-      int inloopcounter = 0;
-      myCounter = (int)e.Argument;
-      inloopcounter = 0;
       backgroundWorker1.ReportProgress(25);
 
       ImageList il = new ImageList();
@@ -681,7 +668,6 @@ namespace OnlineTV2
       string ConnectionString = System.Configuration.ConfigurationManager.ConnectionStrings["solrorel"].ConnectionString;
 
       SqlConnection conn = new SqlConnection(ConnectionString);
-      DataSet ds = new DataSet();
       conn.Open();
       SqlCommand myCommand = new SqlCommand("SELECT TOP 1 * FROM solrorel.ScreenMessage", conn);
       SqlDataReader myDataReader;
@@ -717,13 +703,12 @@ namespace OnlineTV2
       this.ListBox1.SelectedValueChanged += new System.EventHandler(this.ListBox1_SelectedValueChanged);
 
       conn = new SqlConnection(ConnectionString);
-      ds = new DataSet();
+      DataSet ds = new DataSet();
       conn.Open();
       SqlDataAdapter adapterC = new SqlDataAdapter("select distinct country from solrorel.tvcountries order by country", conn);
       adapterC.Fill(ds);
       conn.Close();
-      DataTable dtbParentC = new DataTable();
-      dtbParentC = ds.Tables[0];
+      DataTable dtbParentC = ds.Tables[0];
 
       MethodInvoker BuildMenu = new MethodInvoker(
           delegate()
@@ -739,8 +724,7 @@ namespace OnlineTV2
                                adapter2.SelectCommand.Parameters.AddWithValue("@country", o["country"].ToString());
                                adapter2.Fill(ds2);
                                conn.Close();
-                               DataTable dtbParent2 = new DataTable();
-                               dtbParent2 = ds2.Tables[0];
+                               DataTable dtbParent2 = ds2.Tables[0];
                         foreach (DataRow r in dtbParent2.Rows)
                         {
                             TreeNode node2 = node.Nodes.Add(r["NAME"].ToString());
@@ -781,7 +765,7 @@ namespace OnlineTV2
               this.Invoke((MethodInvoker)
                     delegate
                     {
-                        TreeNode parentNode = this.treeView1.Nodes.Add("About");
+                        this.treeView1.Nodes.Add("About");
                     }
               );
           }
