@@ -275,7 +275,6 @@ namespace OnlineTV2
               if (e.Node.Tag.ToString() != null)
               {
                   string streamFile = e.Node.Tag.ToString();
-                  //TREEVIEW1
                   iscode = streamFile.IndexOf("<object", 0);
 
                   isswf = streamFile.IndexOf(".swf", 0);
@@ -465,7 +464,6 @@ namespace OnlineTV2
           if (ListBox1.SelectedValue.ToString() != null)
           {
               string streamFile = ListBox1.SelectedValue.ToString();
-              //LISTBOX
               iscode = streamFile.IndexOf("<object", 0);
 
               isswf = streamFile.IndexOf(".swf", 0);
